@@ -427,7 +427,7 @@ namespace Torvano.Client.Resources.SelriVo
             // every call.
             return new GoldStrategy
                    {
-                       DictionaryCategory = (ConstTexts.MenuCategory) 960,
+                       DictionaryCategory = (ConstTexts.DictionaryCategory) 960,
                        MenuTitle = ConstTexts.Instance.GetTextFor(9, 960),
                        SubMenuTitle = ConstTexts.Instance.GetTextFor(1, 960),
                        PopupTitle = ConstTexts.Instance.GetTextFor(8, 960),
