@@ -15,7 +15,7 @@ namespace Torvano.Client.Tests
     [TestFixture]
     public class AdapterTests
     {
-        private static readonly IResourceAdapter[] Editions = { new SelriVoAdapter(), new GlobesAdapter() };
+        internal static readonly IResourceAdapter[] Editions = { new SelriVoAdapter(), new GlobesAdapter() };
 
         private static IResourceAdapter Create(IResourceAdapter edition)
         {

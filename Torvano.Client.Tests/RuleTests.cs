@@ -17,8 +17,6 @@ namespace Torvano.Client.Tests
     [TestFixture]
     public class RuleTests
     {
-        private static readonly IResourceAdapter[] Editions = { new SelriVoAdapter(), new GlobesAdapter() };
-
         [Test]
         public void DisplayBalanceTrimsAndNeedsRecordOneAndGroupTwo()
         {
@@ -40,7 +38,7 @@ namespace Torvano.Client.Tests
             Assert.That(adapter.GetTextField("Unknown", 2), Is.Empty);
         }
 
-        [TestCaseSource(nameof(Editions))]
+        [TestCaseSource(typeof(AdapterTests), nameof(AdapterTests.Editions))]
         public void UnknownTextBlockThrows(IResourceAdapter adapter)
         {
             Assert.Throws<ArgumentNullException>(() => adapter.GetTextBlock("Unknown"));
