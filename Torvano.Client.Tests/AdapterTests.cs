@@ -75,6 +75,8 @@ namespace Torvano.Client.Tests
             Assert.That(selriVo.GetTextField("Title", 2), Is.EqualTo("Trading"));
             Assert.That(globes.GetTextField("Title", (int)RES_LANG_CODE.LANG_CODE_HEBREW), Is.EqualTo("גלובס טרייד"));
             Assert.That(globes.GetTextField("Title", 2), Is.EqualTo("Globes Trade"));
+            Assert.That(selriVo.GetTextField("Subtitle", 2), Is.Empty);
+            Assert.That(globes.GetTextField("Subtitle", 2), Is.Empty);
         }
 
         [TestCase(0, "Trade.one_but.gif")]

@@ -353,10 +353,10 @@ namespace Torvano.Client.Resources.SelriVo
                 {
                     // A line "Key|Value" splits into the key and its value, and any further '|'
                     // segments are ignored. Empty pieces are dropped, so a line "Key|" gives a
-                    // single element and reading index 1 throws.
+                    // single element and an empty value.
                     string[] tempStrArr = currLine.Split(new[] {'|'}, StringSplitOptions.RemoveEmptyEntries);
                     if (tempStrArr[0] == type)
-                        return tempStrArr[1];
+                        return tempStrArr.Length > 1 ? tempStrArr[1] : String.Empty;
                 }
             }
             // Returned when the stream ends with no line matching the key.

@@ -376,10 +376,10 @@ namespace Torvano.Client.Resources.Globes
                 {
                     // RemoveEmptyEntries drops empty parts, so "Title||Hello" still yields
                     // ["Title","Hello"]. Only the second part is returned, so "Title|a|b" gives
-                    // "a".
+                    // "a", and "Title|" gives an empty string.
                     string[] pair = line.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
                     if (pair[0] == type)
-                        return pair[1];
+                        return pair.Length > 1 ? pair[1] : string.Empty;
 
                 }
             }
