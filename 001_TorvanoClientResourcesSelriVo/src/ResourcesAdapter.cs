@@ -331,9 +331,8 @@ namespace Torvano.Client.Resources.SelriVo
             // StreamReader constructor then throws ArgumentNullException instead of returning
             // text.
             Stream resourceFile = GetFile(@"Texts." + type + ".txt");
-            StreamReader sr = new StreamReader(resourceFile);
-
-            return sr.ReadToEnd();
+            using (StreamReader sr = new StreamReader(resourceFile))
+                return sr.ReadToEnd();
         }
 
         public string GetTextField(string type, int langaugeCode)
@@ -341,22 +340,23 @@ namespace Torvano.Client.Resources.SelriVo
             // Language code 1 selects the base file, and any other code selects the English file.
             string fileName = (langaugeCode == 1) ? "Texts.DiffText.txt" : "Texts.DiffText.ENG.txt";
             Stream resourceFile = GetFile(fileName);
-            StreamReader sr = new StreamReader(resourceFile);
-
-            // Lines are scanned top to bottom and the first matching key is returned, so a
-            // repeated key further down is never reached.
-            while (!sr.EndOfStream)
+            using (StreamReader sr = new StreamReader(resourceFile))
             {
-                var currLine = sr.ReadLine();
-                // Skips blank lines and lines whose first character is '#'.
-                if (!String.IsNullOrEmpty(currLine) && !(currLine.Substring(0, 1).Equals(@"#")))
+                // Lines are scanned top to bottom and the first matching key is returned, so a
+                // repeated key further down is never reached.
+                while (!sr.EndOfStream)
                 {
-                    // A line "Key|Value" splits into the key and its value, and any further '|'
-                    // segments are ignored. Empty pieces are dropped, so a line "Key|" gives a
-                    // single element and an empty value.
-                    string[] tempStrArr = currLine.Split(new[] {'|'}, StringSplitOptions.RemoveEmptyEntries);
-                    if (tempStrArr[0] == type)
-                        return tempStrArr.Length > 1 ? tempStrArr[1] : String.Empty;
+                    var currLine = sr.ReadLine();
+                    // Skips blank lines and lines whose first character is '#'.
+                    if (!String.IsNullOrEmpty(currLine) && !(currLine.Substring(0, 1).Equals(@"#")))
+                    {
+                        // A line "Key|Value" splits into the key and its value, and any further '|'
+                        // segments are ignored. Empty pieces are dropped, so a line "Key|" gives a
+                        // single element and an empty value.
+                        string[] tempStrArr = currLine.Split(new[] {'|'}, StringSplitOptions.RemoveEmptyEntries);
+                        if (tempStrArr[0] == type)
+                            return tempStrArr.Length > 1 ? tempStrArr[1] : String.Empty;
+                    }
                 }
             }
             // Returned when the stream ends with no line matching the key.
@@ -417,7 +417,8 @@ namespace Torvano.Client.Resources.SelriVo
 
         public Icon GetIcon(string imageName)
         {
-            return new Icon(GetFile(imageName));
+            using (Stream resourceFile = GetFile(imageName))
+                return new Icon(resourceFile);
         }
 
         public IGoldStrategy GetGoldStrategy()

@@ -352,9 +352,8 @@ namespace Torvano.Client.Resources.Globes
                 return m_TextBlocks[type];
 
             var stream = GetFile("Texts." + type + ".txt");
-            var reader = new StreamReader(stream);
-
-            return reader.ReadToEnd();
+            using (var reader = new StreamReader(stream))
+                return reader.ReadToEnd();
         }
 
         /// <summary>
@@ -366,21 +365,22 @@ namespace Torvano.Client.Resources.Globes
         {
             string fileName = langaugeCode == (int)RES_LANG_CODE.LANG_CODE_HEBREW ? "Texts.DiffText.txt" : "Texts.DiffText.ENG.txt";
             var stream = GetFile(fileName);
-            var reader = new StreamReader(stream);
-
-            while (!reader.EndOfStream)
+            using (var reader = new StreamReader(stream))
             {
-                string line = reader.ReadLine();
-                // Empty lines and lines starting with "#" are skipped as blank or comment lines.
-                if (!string.IsNullOrEmpty(line) && !line.Substring(0, 1).Equals("#"))
+                while (!reader.EndOfStream)
                 {
-                    // RemoveEmptyEntries drops empty parts, so "Title||Hello" still yields
-                    // ["Title","Hello"]. Only the second part is returned, so "Title|a|b" gives
-                    // "a", and "Title|" gives an empty string.
-                    string[] pair = line.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
-                    if (pair[0] == type)
-                        return pair.Length > 1 ? pair[1] : string.Empty;
+                    string line = reader.ReadLine();
+                    // Empty lines and lines starting with "#" are skipped as blank or comment lines.
+                    if (!string.IsNullOrEmpty(line) && !line.Substring(0, 1).Equals("#"))
+                    {
+                        // RemoveEmptyEntries drops empty parts, so "Title||Hello" still yields
+                        // ["Title","Hello"]. Only the second part is returned, so "Title|a|b" gives
+                        // "a", and "Title|" gives an empty string.
+                        string[] pair = line.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
+                        if (pair[0] == type)
+                            return pair.Length > 1 ? pair[1] : string.Empty;
 
+                    }
                 }
             }
 
@@ -468,7 +468,8 @@ namespace Torvano.Client.Resources.Globes
         {
             // The Icon constructor reads from the stream returned by GetFile, so a missing
             // resource passes null into it.
-            return new System.Drawing.Icon(GetFile(imageName));
+            using (var stream = GetFile(imageName))
+                return new System.Drawing.Icon(stream);
         }
 
         /// <summary>
