@@ -337,8 +337,9 @@ namespace Torvano.Client.Resources.SelriVo
 
         public string GetTextField(string type, int langaugeCode)
         {
-            // Language code 1 selects the base file, and any other code selects the English file.
-            string fileName = (langaugeCode == 1) ? "Texts.DiffText.txt" : "Texts.DiffText.ENG.txt";
+            // The Hebrew language code selects the base file, and any other code selects the English
+            // file.
+            string fileName = (langaugeCode == (int) RES_LANG_CODE.LANG_CODE_HEBREW) ? "Texts.DiffText.txt" : "Texts.DiffText.ENG.txt";
             Stream resourceFile = GetFile(fileName);
             using (StreamReader sr = new StreamReader(resourceFile))
             {
@@ -423,15 +424,15 @@ namespace Torvano.Client.Resources.SelriVo
 
         public IGoldStrategy GetGoldStrategy()
         {
-            // The menu category and all three titles come from the same text category value with
-            // different text ids. The notification image is loaded from the embedded resources on
+            // The menu category and all three titles come from the same text category with
+            // different text types. The notification image is loaded from the embedded resources on
             // every call.
             return new GoldStrategy
                    {
-                       DictionaryCategory = (ConstTexts.DictionaryCategory) 960,
-                       MenuTitle = ConstTexts.Instance.GetTextFor(9, 960),
-                       SubMenuTitle = ConstTexts.Instance.GetTextFor(1, 960),
-                       PopupTitle = ConstTexts.Instance.GetTextFor(8, 960),
+                       DictionaryCategory = ConstTexts.DictionaryCategory.GldOrd,
+                       MenuTitle = ConstTexts.Instance.GetTextFor(ConstTexts.TextType.langMenu, ConstTexts.DictionaryCategory.GldOrd),
+                       SubMenuTitle = ConstTexts.Instance.GetTextFor(ConstTexts.TextType.Main, ConstTexts.DictionaryCategory.GldOrd),
+                       PopupTitle = ConstTexts.Instance.GetTextFor(ConstTexts.TextType.Popup, ConstTexts.DictionaryCategory.GldOrd),
                        NotifColImage = GetImage(@"Trade.one_but.gif")
                    };
         }
