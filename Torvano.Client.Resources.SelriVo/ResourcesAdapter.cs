@@ -36,7 +36,7 @@ namespace Torvano.Client.Resources.SelriVo
 
         #endregion
 
-        #region Battach
+        #region Methods
 
         /// <summary>
         /// Adds or replaces an entry, so the last call for a type wins. An "ErrorCodes" override
