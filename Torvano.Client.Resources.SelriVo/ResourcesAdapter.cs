@@ -493,8 +493,6 @@ namespace Torvano.Client.Resources.SelriVo
             // "2". For example, " 1 " and "2 " give true, while "1" and "3" give false.
             if (recordType.Trim() != "1" || groupType.Trim() != "2")
                 return false;
-            if (groupType.Trim() != "2")
-                return false;
             return true;
         }
 
