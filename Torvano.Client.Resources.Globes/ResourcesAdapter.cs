@@ -496,10 +496,8 @@ namespace Torvano.Client.Resources.Globes
         /// </summary>
         public Color[] GetMainBackgroundGradientColors()
         {
-            SystemThemeColorsAndGradians type = SystemThemeColorsAndGradians.uiMDIWorkspace;
-            var defaultColors = new[] { Color.FromArgb(7, 16, 57), Color.FromArgb(36, 171, 222) };
-
-            return GetColorOrGradianColors(type, defaultColors);
+            return GetColorOrGradianColors(SystemThemeColorsAndGradians.uiMDIWorkspace,
+                                           new[] { Color.FromArgb(7, 16, 57), Color.FromArgb(36, 171, 222) });
         }
 
         /// <summary>
@@ -508,10 +506,8 @@ namespace Torvano.Client.Resources.Globes
         /// </summary>
         public Color[] GetMainToolstripGradientColors()
         {
-            SystemThemeColorsAndGradians type = SystemThemeColorsAndGradians.uiToolStripContainerPanel;
-            var defaultColors = new[] { Color.FromArgb(160, 160, 160), Color.FromArgb(60, 60, 60) };
-
-            return GetColorOrGradianColors(type, defaultColors);
+            return GetColorOrGradianColors(SystemThemeColorsAndGradians.uiToolStripContainerPanel,
+                                           new[] { Color.FromArgb(160, 160, 160), Color.FromArgb(60, 60, 60) });
         }
 
         public Color getForeColorByControlType(Control control)
