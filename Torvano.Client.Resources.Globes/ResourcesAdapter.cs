@@ -459,17 +459,17 @@ namespace Torvano.Client.Resources.Globes
         /// The stream is not disposed here, because GDI+ needs an image's source stream to stay
         /// open for the lifetime of the Image.
         /// </summary>
-        public System.Drawing.Image GetImage(string imageName)
+        public Image GetImage(string imageName)
         {
-            return System.Drawing.Image.FromStream(GetFile(imageName));
+            return Image.FromStream(GetFile(imageName));
         }
 
-        public System.Drawing.Icon GetIcon(string imageName)
+        public Icon GetIcon(string imageName)
         {
             // The Icon constructor reads from the stream returned by GetFile, so a missing
             // resource passes null into it.
             using (var stream = GetFile(imageName))
-                return new System.Drawing.Icon(stream);
+                return new Icon(stream);
         }
 
         /// <summary>
