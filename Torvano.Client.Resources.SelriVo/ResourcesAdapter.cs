@@ -398,16 +398,16 @@ namespace Torvano.Client.Resources.SelriVo
         public Dictionary<ButtonColorTypes, Color> GetButtonColors()
         {
             return new Dictionary<ButtonColorTypes, Color>
-                {
-                    {ButtonColorTypes.Unselected, Color.FromArgb(199, 211, 221)},
-                    {ButtonColorTypes.MouseIn, Color.FromArgb(70, 116, 183)},
-                    {ButtonColorTypes.Selected, Color.FromArgb(65, 143, 251)},
-                    {ButtonColorTypes.MouseDown, Color.FromArgb(65, 143, 200)},
-                    {ButtonColorTypes.DisableUnselected, Color.FromArgb(199, 211, 221)},
-                    {ButtonColorTypes.DisableSelected, Color.FromArgb(103, 148, 209)},
-                    {ButtonColorTypes.ReshProg, Color.FromArgb(141, 163, 184)},
-                    {ButtonColorTypes.TreeMapDefaultRefresh, Color.FromArgb(74, 94, 127)}
-                };
+                   {
+                       {ButtonColorTypes.Unselected, Color.FromArgb(199, 211, 221)},
+                       {ButtonColorTypes.MouseIn, Color.FromArgb(70, 116, 183)},
+                       {ButtonColorTypes.Selected, Color.FromArgb(65, 143, 251)},
+                       {ButtonColorTypes.MouseDown, Color.FromArgb(65, 143, 200)},
+                       {ButtonColorTypes.DisableUnselected, Color.FromArgb(199, 211, 221)},
+                       {ButtonColorTypes.DisableSelected, Color.FromArgb(103, 148, 209)},
+                       {ButtonColorTypes.ReshProg, Color.FromArgb(141, 163, 184)},
+                       {ButtonColorTypes.TreeMapDefaultRefresh, Color.FromArgb(74, 94, 127)}
+                   };
         }
 
         public Image GetImage(string imageName)
